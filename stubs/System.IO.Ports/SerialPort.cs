@@ -28,7 +28,8 @@ namespace System.IO.Ports
         public int WriteBufferSize { get; set; } = 2048;
         public int ReceivedBytesThreshold { get; set; } = 1;
         public string PortName { get; set; } = "COM1";
-        public bool IsOpen => reader != null;
+        /// <summary>False too once the device is gone, as for a USB serial device pulled out.</summary>
+        public bool IsOpen => reader != null && readerThread.IsAlive;
 
         /// <summary>Raised on the reader thread whenever at least ReceivedBytesThreshold bytes wait.</summary>
         public event SerialDataReceivedEventHandler DataReceived;
@@ -39,6 +40,7 @@ namespace System.IO.Ports
             {
                 throw new InvalidOperationException("The port is already open.");
             }
+            Close();
             var input = new FileStream(PortName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite, 1);
             try
             {
@@ -56,7 +58,7 @@ namespace System.IO.Ports
 
         public void Close()
         {
-            if (!IsOpen)
+            if (reader == null)
             {
                 return;
             }
@@ -66,8 +68,15 @@ namespace System.IO.Ports
             {
                 readerThread.Join();
             }
-            input.Dispose();
-            writer.Dispose();
+            try
+            {
+                input.Dispose();
+                writer.Dispose();
+            }
+            catch (IOException)
+            {
+                // The device is gone already.
+            }
             lock (received)
             {
                 received.Clear();

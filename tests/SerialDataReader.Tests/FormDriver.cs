@@ -29,6 +29,18 @@ namespace SerialDataReader.Tests
             Pump(100);
         }
 
+        public void Select(string page)
+        {
+            var tabs = Find<TabControl>("MaintabControl");
+            tabs.SelectedTab = (TabPage)tabs.Controls[page];
+            Pump(100);
+        }
+
+        public string Status(int item = 0)
+        {
+            return Find<StatusStrip>("GraphStatusStrip").Items[item].Text;
+        }
+
         public string[] Balloons()
         {
             return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").Select(f => f.Text).ToArray();

@@ -31,7 +31,7 @@ namespace SerialDataReader.Tests
                     Assert.Equal("USB 序列裝置 (COM" + listed.Length + ")", listed.Last());
                     Assert.Equal(0, ports.SelectedIndex);
                     Assert.True(app.Find<Button>("ConnectionButton").Enabled);
-                    Assert.Equal("No Connection", app.Form.Controls.Find("GraphStatusStrip", true).Cast<StatusStrip>().Single().Items[0].Text);
+                    Assert.Equal("No Connection", app.Status());
                 }
             }
             finally
