@@ -472,6 +472,8 @@ namespace SerialDataReader
                 PortNameComboBox.Items.Add(serials[i].Caption);
             }
             MaintabControl.SelectedTab = SettingPage;
+            // Mono: InvokeRequired is false during Load, so a worker thread could create the command buttons' windows.
+            foreach (Button button in SendDataGroupBox.Controls.OfType<Button>()) button.Handle.ToInt64();
             SerialPortgroupBox.Enabled = true;
             SendDataGroupBox.Enabled = false;
 
