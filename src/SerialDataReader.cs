@@ -203,7 +203,7 @@ namespace SerialDataReader
         {
             if (MaintabControl.SelectedTab == GraphModePage)
             {
-                Size _panel2PreferredSize = GraphSplitContainer.Panel2.PreferredSize;
+                Size _panel2PreferredSize = GraphSplitContainer.Panel2.ClientSize;
                 TimeDomainFormsPlot.Location = new Point(0, 0);
                 TimeDomainFormsPlot.Size = new Size(_panel2PreferredSize.Width / 2, _panel2PreferredSize.Height / 2);
                 FrequencyDomainXFormsPlot.Location = new Point(0, _panel2PreferredSize.Height / 2);

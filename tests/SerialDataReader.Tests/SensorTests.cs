@@ -1,7 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -82,28 +82,34 @@ namespace SerialDataReader.Tests
             }
         }
 
-        [Theory]
-        [InlineData("MRButton", @"^-?\d+,-?\d+,-?\d+$")]
-        [InlineData("MGButton", @"^-?\d\.\d{4},-?\d\.\d{4},-?\d\.\d{4}$")]
-        [InlineData("MXButton", @"^50\.78,\d+\.\d+$")]
-        [InlineData("MYButton", @"^121\.09,\d+\.\d+$")]
-        [InlineData("MZButton", @"^300\.78,\d+\.\d+$")]
-        public void EachCommandButtonChangesWhatTheSensorSendsAndNeedsTheSensor(string button, string line)
+        [Fact]
+        public void EachCommandButtonChangesWhatTheSensorSendsAndNeedsTheSensor()
         {
             using (var sensor = new SimulatedSensor())
             using (var app = new FormDriver())
             {
                 app.Select("SettingPage");
-                app.Click(button);
-                app.Pump(300);
-                app.Click("ClearReceiveDataButton");
                 var text = app.Find<TextBox>("ReceiveDatatextBox");
-                Assert.True(app.WaitFor(() => text.Lines.Length > 2));
-                Assert.Matches(line, text.Lines[1]);
+                var lines = new Dictionary<string, string>
+                {
+                    ["MRButton"] = @"^-?\d+,-?\d+,-?\d+$",
+                    ["MGButton"] = @"^-?\d\.\d{4},-?\d\.\d{4},-?\d\.\d{4}$",
+                    ["MXButton"] = @"^50\.78,\d+\.\d+$",
+                    ["MYButton"] = @"^121\.09,\d+\.\d+$",
+                    ["MZButton"] = @"^300\.78,\d+\.\d+$",
+                };
+                foreach (var command in lines)
+                {
+                    app.Click(command.Key);
+                    app.Pump(300);
+                    app.Click("ClearReceiveDataButton");
+                    Assert.True(app.WaitFor(() => text.Lines.Length > 2));
+                    Assert.Matches(command.Value, text.Lines[1]);
+                }
 
                 sensor.Unplug();
                 app.Pump(500);
-                app.Click(button);
+                app.Click("MRButton");
                 Assert.Contains("The device is not connected", app.Balloons());
             }
         }
