@@ -93,7 +93,12 @@ namespace SerialDataReader.Tests
 
         public string[] Balloons()
         {
-            return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").Select(f => f.Text).ToArray();
+            return BalloonWindows().Select(f => f.Text).ToArray();
+        }
+
+        private static Form[] BalloonWindows()
+        {
+            return Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToArray();
         }
 
         public void Pump(int milliseconds)
@@ -118,7 +123,7 @@ namespace SerialDataReader.Tests
 
         public void Dispose()
         {
-            foreach (Form balloon in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "BalloonWindow").ToList())
+            foreach (Form balloon in BalloonWindows())
             {
                 balloon.Close();
             }
