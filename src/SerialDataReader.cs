@@ -20,6 +20,7 @@ namespace SerialDataReader
     {
         private const int GraphPoint = 1024;
         public string SerialPortReadData { get; set; }
+        private string SerialPortPendingData = "";
         private int SAMPLE_RATE = 4000;
         private bool GetInfo = false;
         private int GraphPointCount = 0;
@@ -529,9 +530,9 @@ namespace SerialDataReader
                     Thread.Sleep(200);
                     if (GetInfo)
                     {
-                        if (SerialPortReadData.IndexOf("Harbor") > (-1))
+                        if ((SerialPortReadData + SerialPortPendingData).IndexOf("Harbor") > (-1))
                         {
-                            tempInfo += SerialPortReadData;
+                            tempInfo += SerialPortReadData + SerialPortPendingData;
                             GetInfo = false;
                             this.DeviceInitialization(tempInfo);
                         }
@@ -560,6 +561,7 @@ namespace SerialDataReader
                         out_file.Dispose();
                     }
                     catch { }
+                    GraphSaveLogCheckBox.Checked = false;
                 }
 
                 serialPort.Close();
@@ -659,9 +661,11 @@ namespace SerialDataReader
             {
                 try
                 {
-                    SerialPortReadData = serialPort.ReadExisting();
+                    SerialPortPendingData += serialPort.ReadExisting();
                     if (MainBackgroundWorker.IsBusy != true)
                     {
+                        SerialPortReadData = SerialPortPendingData;
+                        SerialPortPendingData = "";
                         MainBackgroundWorker.RunWorkerAsync();
                     }
                 }
@@ -735,9 +739,9 @@ namespace SerialDataReader
                 }
                 else
                 {
+                    string[] tempmsg = SerialPortReadData.Split('\n');
                     this.BeginInvoke(new Action(() =>
                     {
-                        string[] tempmsg = SerialPortReadData.Split('\n');
                         for (int tempmsg_point = 0; tempmsg_point < tempmsg.Length; tempmsg_point++)
                         {
                             if (GraphPointCount < GraphPoint)

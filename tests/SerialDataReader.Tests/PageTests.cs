@@ -115,6 +115,13 @@ namespace SerialDataReader.Tests
                 box.Checked = true;
                 Assert.False(box.Checked);
                 Assert.Equal("Save Log to CSV", box.Text);
+
+                File.Delete(file);
+                app.StartLog(file);
+                app.Select("SettingPage");
+                app.Click("ConnectionButton");
+                Assert.False(box.Checked);
+                Assert.Equal("Save Log to CSV", box.Text);
             }
             File.Delete(file);
         }

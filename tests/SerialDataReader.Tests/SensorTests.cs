@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -79,6 +80,12 @@ namespace SerialDataReader.Tests
                 app.Click("InfoButton");
                 Assert.True(app.WaitFor(() => sensor.Commands.Skip(asked).Contains("MR")));
                 Assert.Equal("I0", sensor.Commands[asked]);
+
+                // The answer arrives while the worker still waits for the busy form with the last chunk.
+                app.Select("SettingPage");
+                Thread.Sleep(300);
+                app.Find<Button>("InfoButton").PerformClick();
+                Assert.True(app.WaitFor(() => tabs.SelectedTab.Name == "GraphModePage"));
             }
         }
 
