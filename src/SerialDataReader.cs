@@ -314,8 +314,8 @@ namespace SerialDataReader
 
         private void SerialPortInitialization(SerialPort serialPort)
         {
-            serialPort.BaudRate = Convert.ToInt32("115200");
-            serialPort.DataBits = Convert.ToInt32("8");
+            serialPort.BaudRate = 115200;
+            serialPort.DataBits = 8;
             serialPort.Parity = System.IO.Ports.Parity.None;
             serialPort.StopBits = System.IO.Ports.StopBits.One;
             serialPort.ReceivedBytesThreshold = 1;
