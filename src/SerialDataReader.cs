@@ -204,15 +204,15 @@ namespace SerialDataReader
         {
             if (MaintabControl.SelectedTab == GraphModePage)
             {
-                Size _panel2PreferredSize = GraphSplitContainer.Panel2.ClientSize;
+                Size panel2Size = GraphSplitContainer.Panel2.ClientSize;
                 TimeDomainFormsPlot.Location = new Point(0, 0);
-                TimeDomainFormsPlot.Size = new Size(_panel2PreferredSize.Width / 2, _panel2PreferredSize.Height / 2);
-                FrequencyDomainXFormsPlot.Location = new Point(0, _panel2PreferredSize.Height / 2);
-                FrequencyDomainXFormsPlot.Size = new Size(_panel2PreferredSize.Width / 2, _panel2PreferredSize.Height / 2);
-                FrequencyDomainYFormsPlot.Location = new Point(_panel2PreferredSize.Width / 2, 0);
-                FrequencyDomainYFormsPlot.Size = new Size(_panel2PreferredSize.Width / 2, _panel2PreferredSize.Height / 2);
-                FrequencyDomainZFormsPlot.Location = new Point(_panel2PreferredSize.Width / 2, _panel2PreferredSize.Height / 2);
-                FrequencyDomainZFormsPlot.Size = new Size(_panel2PreferredSize.Width / 2, _panel2PreferredSize.Height / 2);
+                TimeDomainFormsPlot.Size = new Size(panel2Size.Width / 2, panel2Size.Height / 2);
+                FrequencyDomainXFormsPlot.Location = new Point(0, panel2Size.Height / 2);
+                FrequencyDomainXFormsPlot.Size = new Size(panel2Size.Width / 2, panel2Size.Height / 2);
+                FrequencyDomainYFormsPlot.Location = new Point(panel2Size.Width / 2, 0);
+                FrequencyDomainYFormsPlot.Size = new Size(panel2Size.Width / 2, panel2Size.Height / 2);
+                FrequencyDomainZFormsPlot.Location = new Point(panel2Size.Width / 2, panel2Size.Height / 2);
+                FrequencyDomainZFormsPlot.Size = new Size(panel2Size.Width / 2, panel2Size.Height / 2);
             }
         }
 
