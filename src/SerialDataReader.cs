@@ -833,56 +833,56 @@ namespace SerialDataReader
             this.BeginInvoke(new Action(() =>
             {
                 FrequencyDomainXFormsPlot.Plot.Clear();
-                double[] psd = Transform.FFTmagnitude(Pad.ZeroPad(nextValueX));
-                psd[0] = 0;
-                double[] freq = Transform.FFTfreq(SAMPLE_RATE, psd.Length);
+                double[] psdX = Transform.FFTmagnitude(Pad.ZeroPad(nextValueX));
+                psdX[0] = 0;
+                double[] freqX = Transform.FFTfreq(SAMPLE_RATE, psdX.Length);
 
-                FrequencyDomainXFormsPlot.Plot.AddScatterLines(freq, psd);
-                int maxPsdIndex = FindMaxY(psd);
+                FrequencyDomainXFormsPlot.Plot.AddScatterLines(freqX, psdX);
+                int maxPsdIndex = FindMaxY(psdX);
 
-                var crosshair = FrequencyDomainXFormsPlot.Plot.AddCrosshair(freq[maxPsdIndex], psd[maxPsdIndex]);
-                crosshair.LineStyle = LineStyle.Dash;
-                crosshair.HorizontalLine.PositionFormatter = position =>
+                var crosshairX = FrequencyDomainXFormsPlot.Plot.AddCrosshair(freqX[maxPsdIndex], psdX[maxPsdIndex]);
+                crosshairX.LineStyle = LineStyle.Dash;
+                crosshairX.HorizontalLine.PositionFormatter = position =>
                 {
                     return Math.Round(position, 5).ToString();
                 };
-                crosshair.VerticalLine.PositionFormatter = position =>
+                crosshairX.VerticalLine.PositionFormatter = position =>
                 {
                     return Math.Round(position, 5).ToString();
                 };
 
                 FrequencyDomainYFormsPlot.Plot.Clear();
-                double[] _psd = Transform.FFTmagnitude(Pad.ZeroPad(nextValueY));
-                _psd[0] = 0;
-                double[] _freq = Transform.FFTfreq(SAMPLE_RATE, _psd.Length);
-                FrequencyDomainYFormsPlot.Plot.AddScatterLines(_freq, _psd);
-                maxPsdIndex = FindMaxY(_psd);
+                double[] psdY = Transform.FFTmagnitude(Pad.ZeroPad(nextValueY));
+                psdY[0] = 0;
+                double[] freqY = Transform.FFTfreq(SAMPLE_RATE, psdY.Length);
+                FrequencyDomainYFormsPlot.Plot.AddScatterLines(freqY, psdY);
+                maxPsdIndex = FindMaxY(psdY);
 
-                var _crosshair = FrequencyDomainYFormsPlot.Plot.AddCrosshair(_freq[maxPsdIndex], _psd[maxPsdIndex]);
-                _crosshair.LineStyle = LineStyle.Dash;
-                _crosshair.HorizontalLine.PositionFormatter = position =>
+                var crosshairY = FrequencyDomainYFormsPlot.Plot.AddCrosshair(freqY[maxPsdIndex], psdY[maxPsdIndex]);
+                crosshairY.LineStyle = LineStyle.Dash;
+                crosshairY.HorizontalLine.PositionFormatter = position =>
                 {
                     return Math.Round(position, 5).ToString();
                 };
-                _crosshair.VerticalLine.PositionFormatter = position =>
+                crosshairY.VerticalLine.PositionFormatter = position =>
                 {
                     return Math.Round(position, 5).ToString();
                 };
 
                 FrequencyDomainZFormsPlot.Plot.Clear();
-                double[] __psd = Transform.FFTmagnitude(Pad.ZeroPad(nextValueZ));
-                __psd[0] = 0;
-                double[] __freq = Transform.FFTfreq(SAMPLE_RATE, __psd.Length);
-                FrequencyDomainZFormsPlot.Plot.AddScatterLines(__freq, __psd);
-                maxPsdIndex = FindMaxY(__psd);
+                double[] psdZ = Transform.FFTmagnitude(Pad.ZeroPad(nextValueZ));
+                psdZ[0] = 0;
+                double[] freqZ = Transform.FFTfreq(SAMPLE_RATE, psdZ.Length);
+                FrequencyDomainZFormsPlot.Plot.AddScatterLines(freqZ, psdZ);
+                maxPsdIndex = FindMaxY(psdZ);
 
-                var __crosshair = FrequencyDomainZFormsPlot.Plot.AddCrosshair(__freq[maxPsdIndex], __psd[maxPsdIndex]);
-                __crosshair.LineStyle = LineStyle.Dash;
-                __crosshair.HorizontalLine.PositionFormatter = position =>
+                var crosshairZ = FrequencyDomainZFormsPlot.Plot.AddCrosshair(freqZ[maxPsdIndex], psdZ[maxPsdIndex]);
+                crosshairZ.LineStyle = LineStyle.Dash;
+                crosshairZ.HorizontalLine.PositionFormatter = position =>
                 {
                     return Math.Round(position, 5).ToString();
                 };
-                __crosshair.VerticalLine.PositionFormatter = position =>
+                crosshairZ.VerticalLine.PositionFormatter = position =>
                 {
                     return Math.Round(position, 5).ToString();
                 };
