@@ -127,9 +127,8 @@ namespace SerialDataReader
             GraphTimeYcomboBox.SelectedIndex = 0;
             SerialPortInitialization(serialPort);
             ScottPlotInitialization();
-            string vStr =
+            VersionLabel.Text =
                 $"Software Version {NowVersion.Major}.{NowVersion.Minor}.{NowVersion.Build} (r{NowVersion.Revision})";
-            VersionLabel.Text = vStr;
             MainBackgroundWorker.WorkerSupportsCancellation = true;
             MainBackgroundWorker.DoWork += ReceivedDataProgram;
             GraphBackgroundWorker.WorkerSupportsCancellation = true;
