@@ -660,7 +660,7 @@ namespace SerialDataReader
             {
                 try
                 {
-                    SerialPortPendingData += serialPort.ReadExisting();
+                    SerialPortPendingData = (GetInfo ? SerialPortPendingData : "") + serialPort.ReadExisting();
                     if (MainBackgroundWorker.IsBusy != true)
                     {
                         SerialPortReadData = SerialPortPendingData;
