@@ -905,7 +905,7 @@ namespace SerialDataReader
         {
             if (GraphSaveLogCheckBox.Checked)
             {
-                string p = Directory.GetCurrentDirectory();
+                string p = Application.StartupPath;
                 if (Directory.Exists(p + "\\" + DefaultLogFolder) != true)
                 {
                     Directory.CreateDirectory(p + "\\" + DefaultLogFolder);

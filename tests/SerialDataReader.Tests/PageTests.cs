@@ -111,9 +111,15 @@ namespace SerialDataReader.Tests
                 Assert.Equal("Save Log to CSV", box.Text);
                 Assert.True(File.ReadLines(file).Count(line => Regex.IsMatch(line, GValues)) > 1000);
 
+                // Started from another folder, the dialog still opens in the log folder beside the program.
+                string folder = Application.StartupPath + "\\Veltrix_Log", started = Directory.GetCurrentDirectory();
+                if (Directory.Exists(folder)) Directory.Delete(folder);
+                Directory.SetCurrentDirectory(Path.GetTempPath());
                 app.WhenDialogOpens(dialog => FormDriver.Controls(dialog).OfType<Button>().Single(button => button.Text == "Cancel").PerformClick());
                 box.Checked = true;
                 Assert.False(box.Checked);
+                Directory.SetCurrentDirectory(started);
+                Assert.True(Directory.Exists(folder));
                 Assert.Equal("Save Log to CSV", box.Text);
 
                 File.Delete(file);
