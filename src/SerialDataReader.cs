@@ -946,7 +946,7 @@ namespace SerialDataReader
                 GraphStartButton.Image = SerialDataReader.Properties.Resources.start32L;
                 sw.Stop();
                 GrapRefreshTimer.Stop();
-                toolStripStatusReceivedData.Text = "Connected port: " + serials[PortNameComboBox.SelectedIndex].Caption;
+                toolStripStatusReceivedData.Text = serialPort.IsOpen ? "Connected port: " + serials[PortNameComboBox.SelectedIndex].Caption : "No Connection";
             }
             else
             {

@@ -34,6 +34,16 @@ namespace SerialDataReader.Tests
                 double[] frozen = signals[0].Data.GetYs().ToArray();
                 app.Pump(1000);
                 Assert.Equal(frozen, signals[0].Data.GetYs());
+
+                // Stopped after disconnecting, with no port left to list, the charts say there is no connection.
+                app.Click("GraphStartButton");
+                app.Select("SettingPage");
+                app.Click("ConnectionButton");
+                Environment.SetEnvironmentVariable("SERIALDATAREADER_PORTS", null);
+                app.Click("RefreshButton");
+                app.Select("GraphModePage");
+                app.Click("GraphStartButton");
+                Assert.Equal("No Connection", app.Status());
             }
         }
 
