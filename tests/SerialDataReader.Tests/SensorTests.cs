@@ -37,6 +37,17 @@ namespace SerialDataReader.Tests
                 Assert.Equal("Connected port: " + ports.Text, app.Status());
                 Assert.Equal(2, sensor.Commands.Count(c => c == "I0"));
             }
+
+            // A sensor that says nothing within 200 ms of I0 is still connected.
+            using (var sensor = new SimulatedSensor())
+            {
+                sensor.Silence();
+                using (var app = new FormDriver())
+                {
+                    Assert.StartsWith("Connected port: USB 序列裝置 (COM", app.Status());
+                    Assert.Equal("Disconnection", app.Find<Button>("ConnectionButton").Text);
+                }
+            }
         }
 
         [Fact]

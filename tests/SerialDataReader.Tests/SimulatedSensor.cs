@@ -59,6 +59,13 @@ namespace SerialDataReader.Tests
             File.Delete(Port);
         }
 
+        /// <summary>Stops the sensor answering; its line stays, as a sensor that says nothing.</summary>
+        public void Silence()
+        {
+            sensor.Kill();
+            sensor.WaitForExit();
+        }
+
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("SERIALDATAREADER_PORTS", null);
